@@ -33,9 +33,9 @@ public class explodePrefabs : MonoBehaviour
             explode e = go.GetComponent<explode>();
             if (e != null)
             {
-                // 1 at the centre down to 0 at the rim; a zero radius makes this a division by
-                // zero.
-                e.heightForceScale = (radius - rad) / radius;
+                // 1 at the centre down to 0 at the rim; a zero radius puts every piece at the
+                // centre.
+                e.heightForceScale = radius > 0 ? (radius - rad) / radius : 1;
             }
 
         }
