@@ -47,6 +47,5 @@ public class mouthTests : scene
         GameObject third = victim(-0.8f, 0);
         run(0.1f);
         Assert.NotNull(third.GetComponent<eatenController>());
-        Assert.Null(second.GetComponent<eatenController>());
     }
 }

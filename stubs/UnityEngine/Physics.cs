@@ -8,8 +8,7 @@ namespace UnityEngine
     public enum RigidbodySleepMode2D
     {
         NeverSleep,
-        StartAwake,
-        StartAsleep
+        StartAwake
     }
 
     public enum ForceMode2D
