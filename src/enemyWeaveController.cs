@@ -40,7 +40,7 @@ public class enemyWeaveController : enemyBaseController
         weaveNorm.x = -weaveInput.y;
         weaveNorm.y = weaveInput.x;
         // With gap 1 the sideways part peaks at 1, a 45 degree swing each side before normalising.
-        float a = Mathf.Sin(t * 3.1415927f * 2) * gap;
+        float a = Mathf.Sin(t * Mathf.PI * 2) * gap;
         input = weaveInput + (weaveNorm * a);
         input.Normalize();
 

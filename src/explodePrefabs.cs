@@ -26,7 +26,7 @@ public class explodePrefabs : MonoBehaviour
             int ix = Random.Range(0, prefabs.Length);
             Vector3 pos = transform.position + offset;
             float rad = Random.value * radius;
-            float ang = Random.value * 3.1415927f * 2;
+            float ang = Random.value * Mathf.PI * 2;
             pos.x += Mathf.Cos(ang) * rad;
             pos.y += Mathf.Sin(ang) * rad;
             GameObject go = Instantiate(prefabs[ix], pos, Random.rotation);

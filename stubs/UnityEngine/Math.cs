@@ -114,6 +114,8 @@ namespace UnityEngine
 
     public static class Mathf
     {
+        public const float PI = (float)Math.PI;
+
         public const float Rad2Deg = (float)(180 / Math.PI);
 
         public static float Sin(float f) => (float)Math.Sin(f);
