@@ -109,8 +109,7 @@ public class enemySpawnAreaController : MonoBehaviour
         // Buffer holds every spawned enemy plus 10 extra hits; overlaps beyond its size are
         // dropped.
         Collider2D[] hitColliders = new Collider2D[totalCount + 10];
-        ContactFilter2D f;
-        f = new ContactFilter2D();
+        ContactFilter2D f = new ContactFilter2D();
         f.layerMask = LayerMask.GetMask("enemy") | LayerMask.GetMask("enemy2");
         f.useLayerMask = true;
         f.useDepth = false;

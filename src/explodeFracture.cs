@@ -48,7 +48,7 @@ public class explodeFracture : MonoBehaviour
             float t = (Random.value * 50.0f) - 25;
             rb.AddTorque(t * torqueScale);
             // Detached before the parent is destroyed so the pieces survive it.
-            rb.gameObject.transform.parent = null;
+            rb.transform.parent = null;
         }
 
         Destroy(gameObject);
